@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Rotation : MonoBehaviour {
+	public bool isClock;
+	// Use this for initialization
+	public float rotation=5f;
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Positive rotation turns counterclockwise seen from above; isClock flips it, in degrees
+		// per second.
+		if(!isClock)
+			transform.Rotate(0, rotation * Time.deltaTime, 0);
+		else
+			transform.Rotate(0, -rotation * Time.deltaTime, 0);
+	}	
+}
