@@ -1,0 +1,97 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    [Fact]
+    public void MainMenuShowsCoinsAndPlayLoadsLevelSelection()
+    {
+        Assert.Contains("TotalCoins: 500", Program.Screen());
+        string screen = Run("click Menu.ButtonClick_Play");
+        Assert.StartsWith("scene MainMenu", screen);
+        Assert.Contains("  Loading", screen);
+        Assert.StartsWith("scene LevelSelection", Run("wait 2"));
+    }
+
+    [Fact]
+    public void StoreLinksOpenTheStoreAddresses()
+    {
+        Run("click Menu.ButtonClick_RateUs", "click Menu.ButtonClick_MoreGames", "click NextScene.RateUs", "click NextScene.MoreApps");
+        Assert.Equal("OpenURL market://details?id=YOUR_TANKS_APP_ID\nOpenURL https://play.google.com/store/apps/developer?id=YOUR_DEVELOPER_ID\n"
+            + "OpenURL market://details?id=YOUR_SHOOTING_APP_ID\nOpenURL https://play.google.com/store/apps/developer?id=YOUR_DEVELOPER_ID\n", Output.ToString());
+    }
+
+    [Fact]
+    public void NextSceneLoadsTheNamedScene()
+    {
+        Assert.StartsWith("scene MainMenu", Run("click NextScene.OnClick CarSelection", "wait 1.9"));
+        Assert.StartsWith("scene CarSelection", Run("wait 0.2"));
+    }
+
+    [Fact]
+    public void LevelSelectionOpensUnlockedLevelsAndSavesTheChosenOne()
+    {
+        PlayerPrefs.SetInt(Constants.UNLOCKEDLEVELID, 3);
+        string screen = Run("click Menu.ButtonClick_Play", "wait 2.1");
+        Assert.Contains("Level3 (on)", screen);
+        Assert.Contains("Level4 (off)", screen);
+        Run("click Levels.ButtonClick_SelectLevel 2");
+        Assert.Equal(2, PlayerPrefs.GetInt(Constants.LEVELID, 1));
+        Assert.StartsWith("scene CarSelection", Run("wait 1.1"));
+    }
+
+    [Fact]
+    public void ShowroomShowsEachCarAndSelectsOwnedOnes()
+    {
+        PlayerPrefs.SetInt(Constants.BUYCAR + 2, 1);
+        string screen = Run("click NextScene.OnClick CarSelection", "wait 2.1");
+        Assert.Contains("CarPrice: 500", screen);
+        Assert.Contains("Spec4 fill 0.4", screen);
+        Assert.Contains("PreviousBtn (off)", screen);
+        Assert.Contains("PlayBtn (off)", screen);
+        Assert.Contains("BuyPanel", screen);
+
+        screen = Run("click Cars.BtnClick_Next");
+        Assert.Contains("CarName: Roamer", screen);
+        Assert.Contains("CarPrice: 1550", screen);
+        Assert.Contains("Spec4 fill 0.7", screen);
+        Assert.Contains("PlayBtn (on)", screen);
+        Assert.DoesNotContain("BuyPanel", screen);
+        Assert.Equal(2, PlayerPrefs.GetInt(Constants.PLAYERCARID, 1));
+
+        screen = Run("click Cars.BtnClick_Next", "click Cars.BtnClick_Next", "click Cars.BtnClick_Next", "click Cars.BtnClick_Next", "click Cars.BtnClick_Next");
+        Assert.Contains("CarName: The Hunter", screen);
+        Assert.Contains("NextBtn (off)", screen);
+        Assert.Contains("Car6", screen);
+        Assert.Contains("NextBtn (on)", Run("click Cars.BtnClick_Previous"));
+    }
+
+    [Fact]
+    public void BuyingTakesThePriceOrShowsLessCoins()
+    {
+        Run("click NextScene.OnClick CarSelection", "wait 2.1");
+        string screen = Run("click Cars.BtnClick_Buy");
+        Assert.Contains("TotalCoins: 0", screen);
+        Assert.Contains("PlayBtn (on)", screen);
+        Assert.Equal(1, PlayerPrefs.GetInt(Constants.BUYCAR + 1, 0));
+        Assert.Equal(1, PlayerPrefs.GetInt(Constants.PLAYERCARID, 0));
+
+        screen = Run("click Cars.BtnClick_Next", "click Cars.BtnClick_Buy");
+        Assert.Contains("PanelLessCoins", screen);
+        Assert.DoesNotContain("PlayerCarsParent", screen);
+        Assert.Equal(0, PlayerPrefs.GetInt(Constants.BUYCAR + 2, 0));
+        screen = Run("click Cars.BtnClick_ClosePopups");
+        Assert.DoesNotContain("PanelLessCoins", screen);
+        Assert.Contains("PlayerCarsParent", screen);
+    }
+
+    [Fact]
+    public void ShowroomLeavesForTheRaceOrTheLevels()
+    {
+        Run("click NextScene.OnClick CarSelection", "wait 2.1");
+        Assert.StartsWith("scene GamePlay", Run("click Cars.ButtonClick_Play", "wait 2"));
+        Program.Start();
+        Run("click NextScene.OnClick CarSelection", "wait 2.1");
+        Assert.StartsWith("scene LevelSelection", Run("click Cars.ButtonClick_Back", "wait 2"));
+    }
+}
