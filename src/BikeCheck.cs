@@ -15,11 +15,10 @@ public class bikecheck : MonoBehaviour
     }
 
     /// <summary>
-    /// Reacts to collisions, not triggers. Tags containing Car get printed a second time.
+    /// Reacts to collisions, not triggers.
     /// </summary>
     void OnCollisionEnter(Collision other)
     {
-        print("Entered CheckPoint" + other.gameObject.tag);
         if (other.gameObject.tag.Contains("Car"))
         {
             print("Entered CheckPoint" + other.gameObject.tag);

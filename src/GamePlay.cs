@@ -171,7 +171,7 @@ public class GamePlay : MonoBehaviour {
 
         int H = Mathf.RoundToInt(Hours);
         int M = Mathf.RoundToInt(Minutes);
-        int S = Mathf.RoundToInt(Seconds);
+        int S = Mathf.FloorToInt(Seconds);
         // Each part is padded to two digits, e.g. 1 hour, 5 minutes, 7 seconds shows "01:05:07".
         if (H < 10) Text += "0";
         Text += H.ToString();

@@ -44,7 +44,7 @@ public class Levels : MonoBehaviour {
     }
 
     public void ButtonClick_Back() {
-        StartCoroutine(LoadNextScreen());
+        StartCoroutine(LoadNextScreen("MainMenu"));
     }
 
     /// <summary>
@@ -64,9 +64,9 @@ public class Levels : MonoBehaviour {
     }
 
 
-    private IEnumerator LoadNextScreen() {
+    private IEnumerator LoadNextScreen(string SceneName = "CarSelection") {
         Loading.gameObject.SetActive(true);
         yield return new WaitForSecondsRealtime(LoadingTime);
-        SceneManager.LoadScene("CarSelection");
+        SceneManager.LoadScene(SceneName);
     }
 }

@@ -11,8 +11,7 @@ public class NextScene : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Unlike Menu, the default here is 0, so a fresh player sees 0 on this screen.
-        Xp.text = PlayerPrefs.GetInt(Constants.COINS,0).ToString();
+        Xp.text = PlayerPrefs.GetInt(Constants.COINS,500).ToString();
     }
 
 	/// <summary>

@@ -10,9 +10,9 @@ public class Rotation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Positive rotation turns counterclockwise seen from above; isClock flips it, in degrees
+		// Positive rotation turns clockwise seen from above, the way isClock asks for, in degrees
 		// per second.
-		if(!isClock)
+		if(isClock)
 			transform.Rotate(0, rotation * Time.deltaTime, 0);
 		else
 			transform.Rotate(0, -rotation * Time.deltaTime, 0);

@@ -22,20 +22,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void NextSceneLoadsTheNamedScene()
+    public void NextSceneShowsCoinsAndLoadsTheNamedScene()
     {
+        Assert.Contains("Xp: 500", Program.Screen());
         Assert.StartsWith("scene MainMenu", Run("click NextScene.OnClick CarSelection", "wait 1.9"));
         Assert.StartsWith("scene CarSelection", Run("wait 0.2"));
     }
 
     [Fact]
-    public void LevelSelectionOpensUnlockedLevelsAndSavesTheChosenOne()
+    public void LevelSelectionOpensUnlockedLevelsSavesTheChosenOneAndGoesBack()
     {
         PlayerPrefs.SetInt(Constants.UNLOCKEDLEVELID, 3);
         string screen = Run("click Menu.ButtonClick_Play", "wait 2.1");
         Assert.Contains("Level3 (on)", screen);
         Assert.Contains("Level4 (off)", screen);
-        Run("click Levels.ButtonClick_SelectLevel 2");
+        Assert.StartsWith("scene MainMenu", Run("click Levels.ButtonClick_Back", "wait 1.1"));
+        Run("click Menu.ButtonClick_Play", "wait 2.1", "click Levels.ButtonClick_SelectLevel 2");
         Assert.Equal(2, PlayerPrefs.GetInt(Constants.LEVELID, 1));
         Assert.StartsWith("scene CarSelection", Run("wait 1.1"));
     }

@@ -67,8 +67,24 @@ public class PartsTests : GameTest
     }
 
     [Fact]
-    public void RotateTurnsAboutXBySpeedEachFrame()
+    public void BikeCheckLogsACarOnce()
     {
+        Race(1, 1);
+        Run("enter BikeCheck Car1", "enter BikeCheck Windmill");
+        Assert.Single(Log.ToString().Split('\n'), line => line.StartsWith("Entered CheckPoint"));
+        Assert.Contains("Entered CheckPointPlayerCar", Log.ToString());
+    }
+
+    [Fact]
+    public void TurntableTurnsClockwiseAndRotateTurnsAboutXEachFrame()
+    {
+        Run("click NextScene.OnClick CarSelection", "wait 2.1");
+        Transform turntable = Obj("PlayerCarsParent").transform;
+        float turned = turntable.rotation.eulerAngles.y;
+        Run("wait 1");
+        Assert.Equal(turned + 5, turntable.rotation.eulerAngles.y, 3);
+
+        Program.Start();
         Race(1, 1);
         Transform windmill = Obj("Windmill").transform;
         float before = windmill.rotation.eulerAngles.x;

@@ -20,6 +20,13 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void RaceClockShowsTheWholeSecondsGone()
+    {
+        Race(1, 1);
+        Assert.Contains("TextTime: 00:00:59\n", Run("wait 59.48"));
+    }
+
+    [Fact]
     public void PauseStopsTheClockAndReplayOrHomeLeaveWithTimeRunning()
     {
         Race(1, 1);
