@@ -132,6 +132,10 @@ public static class Scenes
             return gate;
         }).ToArray();
         Obj("SpawnPoint", level, true, "SpawnPoint").transform.position = new Vector3(0, 0, number * 100);
+        GameObject nitrous = Obj("Nitrous", level);
+        nitrous.AddComponent<Renderer>();
+        nitrous.AddComponent<BoxCollider>().isTrigger = true;
+        nitrous.AddComponent<Nitrous>();
         return level;
     }
 

@@ -129,6 +129,7 @@ public class GamePlay : MonoBehaviour {
         GameObject SpawnPoint = GameObject.FindGameObjectWithTag("SpawnPoint");
         CarClone.transform.position = SpawnPoint.transform.position;
         CarClone.transform.rotation = SpawnPoint.transform.rotation;
+        FindObjectOfType<RacingTrack>().SetPlayerCar(CarClone);
         CarClone.SetActive(true);
     }
 

@@ -19,6 +19,83 @@ public class RaceTests : GameTest
         Assert.Matches(new Regex("TextTime: 00:00:0[1-9]\n"), Run("wait 1"));
     }
 
+    static string Cross(string gate, params string[] cars)
+    {
+        string screen = null;
+        foreach (string car in cars) screen = Program.Run("enter " + gate + " " + car);
+        return screen;
+    }
+
+    [Fact]
+    public void WinningTheRacePassesUnlocksTheNextLevelAndCreditsCoins()
+    {
+        Race(1, 1);
+        Run("wait 3");
+        string screen = Cross("CheckPoint1", "AICar1", "Car1");
+        Assert.Contains("TextCheckPoints: 1/3", screen);
+        Assert.Contains("TextProgress: 12.5%", screen);
+        Assert.Contains("TextPosition: 2/4", screen);
+        Assert.Contains("TextPosition: 1/4", Cross("CheckPoint2", "Car1"));
+        Cross("CheckPoint3", "Car1");
+        screen = Cross("Goal", "Car1");
+        Assert.Contains("TextLaps: 1/2", screen);
+        Assert.Contains("TextCheckPoints: 0/3", screen);
+        Assert.Contains("TextProgress: 50%", screen);
+
+        Cross("CheckPoint1", "Car1");
+        Cross("CheckPoint2", "Car1");
+        Cross("CheckPoint3", "Car1");
+        Assert.StartsWith("scene GameOver", Cross("Goal", "Car1"));
+        screen = Run("wait 0.1");
+        Assert.Contains("Position1: 1st", screen);
+        Assert.Matches("TimeTaken1: 00:00:0[3-9]", screen);
+        Assert.Equal(Constants.PASSED, PlayerPrefs.GetString(Constants.GAMESTATUS, ""));
+        Assert.Equal(2, PlayerPrefs.GetInt(Constants.UNLOCKEDLEVELID, 1));
+        Assert.Equal(500 + int.Parse(Obj("EarnedCoins1").GetComponent<UnityEngine.UI.Text>().text), PlayerPrefs.GetInt(Constants.COINS, 0));
+        Assert.Contains("Level2 (on)", Run("click GameOver.BtnClick_Next", "wait 2.1"));
+    }
+
+    [Fact]
+    public void AGoalBeforeEveryCheckPointCountsNoLapAndSecondPlaceFails()
+    {
+        Race(1, 1);
+        Run("wait 3");
+        Cross("CheckPoint1", "Car1");
+        Assert.Contains("TextLaps: 0/2", Cross("Goal", "Car1"));
+        for (int lap = 0; lap < 2; lap++)
+            foreach (string gate in new[] { "CheckPoint1", "CheckPoint2", "CheckPoint3", "Goal" }) Cross(gate, "AICar1");
+        Cross("CheckPoint2", "Car1");
+        Cross("CheckPoint3", "Car1");
+        Cross("Goal", "Car1");
+        Cross("CheckPoint1", "Car1");
+        Cross("CheckPoint2", "Car1");
+        Cross("CheckPoint3", "Car1");
+        Assert.Contains("TextPosition: 2/4", Program.Screen());
+        Cross("Goal", "Car1");
+        string screen = Run("wait 0.1");
+        Assert.Contains("  Panel_GameOver\n    Position: 2nd\n", screen);
+        Assert.DoesNotContain("Panel_NextLevel", screen);
+        Assert.Equal(Constants.FAILED, PlayerPrefs.GetString(Constants.GAMESTATUS, ""));
+        Assert.Equal(1, PlayerPrefs.GetInt(Constants.UNLOCKEDLEVELID, 1));
+        Assert.StartsWith("scene GamePlay", Run("click GameOver.BtnClick_Replay", "wait 2.1"));
+    }
+
+    [Fact]
+    public void NitrousBoostsTheCarForFiveRealSecondsAndHidesThePickupForFiveGameSeconds()
+    {
+        Race(1, 1);
+        RCC_CarControllerV3 car = Obj("Car1").GetComponent<RCC_CarControllerV3>();
+        GameObject pickup = Obj("Nitrous");
+        Run("enter Nitrous Car1");
+        Assert.Equal(new[] { 800f, 4000f, 6000f }, new[] { car.maxspeed, car.engineRPM, car.engineTorque });
+        Assert.False(pickup.GetComponent<Renderer>().enabled || pickup.GetComponent<BoxCollider>().enabled);
+        Run("click GamePlay.BtnClick_Pause", "wait 5");
+        Assert.Equal(new[] { 200f, 1000f, 1500f }, new[] { car.maxspeed, car.engineRPM, car.engineTorque });
+        Assert.False(pickup.GetComponent<Renderer>().enabled);
+        Run("click GamePlay.BtnClick_Resume", "wait 5");
+        Assert.True(pickup.GetComponent<Renderer>().enabled && pickup.GetComponent<BoxCollider>().enabled);
+    }
+
     [Fact]
     public void RaceClockShowsTheWholeSecondsGone()
     {
