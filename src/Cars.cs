@@ -129,6 +129,34 @@ public class Cars : MonoBehaviour
     }
     public void BtnClick_WatchVideo()
     {
+        if (MyAds.instance.IsAdmobRewardedVideoAvailable())
+        {
+            MyAds.instance.AdmobRewardedVideoWithCallBack(RewardCoins);
+        }
+        else if (MyAds.instance.IsUnityRewardedVideoAvailable())
+        {
+            MyAds.instance.UnityAdsRewardedVideoWithCallBack(RewardCoins);
+        }
+        else if (MyAds.instance.IsChartboostRewardedAvailable())
+        {
+            MyAds.instance.ChartboostRewardedVideoWithCallBack(RewardCoins);
+        }
+        else
+        {
+            PlayerCarsParent.SetActive(false);
+            PanelNotAvailable.SetActive(true);
+        }
+    }
+    void RewardCoins(bool completed)
+    {
+        if (completed)
+        {
+            totalCoins = PlayerPrefs.GetInt(Constants.COINS, 500) + Constants.REWARDCOINS;
+            PlayerPrefs.SetInt(Constants.COINS, totalCoins);
+            TotalCoins.text = totalCoins.ToString();
+            PlayerCarsParent.SetActive(false);
+            PanelCongrats.SetActive(true);
+        }
     }
     public void BtnClick_ClosePopups()
     {

@@ -11,6 +11,11 @@ public class Constants {
     public static int TOTALLEVELS = 10, TOTALCARS = 6;
 
     /// <summary>
+    /// Coins for a completed rewarded video, the same as the starting balance.
+    /// </summary>
+    public static int REWARDCOINS = 500;
+
+    /// <summary>
     /// These strings are PlayerPrefs keys; renaming one loses the value already saved under it.
     /// </summary>
     public static string LEVELID = "LEVELID", UNLOCKEDLEVELID = "UNLOCKEDLEVELID";

@@ -36,6 +36,32 @@ public class Menu : MonoBehaviour {
     }
     public void ButtonClick_EarnCoins()
     {
+        if (MyAds.instance.IsAdmobRewardedVideoAvailable())
+        {
+            MyAds.instance.AdmobRewardedVideoWithCallBack(RewardCoins);
+        }
+        else if (MyAds.instance.IsUnityRewardedVideoAvailable())
+        {
+            MyAds.instance.UnityAdsRewardedVideoWithCallBack(RewardCoins);
+        }
+        else if (MyAds.instance.IsChartboostRewardedAvailable())
+        {
+            MyAds.instance.ChartboostRewardedVideoWithCallBack(RewardCoins);
+        }
+        else
+        {
+            PanelNotAvailable.SetActive(true);
+        }
+    }
+    void RewardCoins(bool completed)
+    {
+        if (completed)
+        {
+            int coins = PlayerPrefs.GetInt(Constants.COINS, 500) + Constants.REWARDCOINS;
+            PlayerPrefs.SetInt(Constants.COINS, coins);
+            TotalCoins.text = coins.ToString();
+            PanelCongrats.SetActive(true);
+        }
     }
     public void ButtonClick_RateUs()
     {

@@ -39,5 +39,31 @@ public class NextScene : MonoBehaviour {
 
     public void Showads()
     {
+        if (MyAds.instance.IsAdmobRewardedVideoAvailable())
+        {
+            MyAds.instance.AdmobRewardedVideoWithCallBack(RewardCoins);
+        }
+        else if (MyAds.instance.IsUnityRewardedVideoAvailable())
+        {
+            MyAds.instance.UnityAdsRewardedVideoWithCallBack(RewardCoins);
+        }
+        else if (MyAds.instance.IsChartboostRewardedAvailable())
+        {
+            MyAds.instance.ChartboostRewardedVideoWithCallBack(RewardCoins);
+        }
+        else
+        {
+            NoAd.SetActive(true);
+        }
+    }
+    void RewardCoins(bool completed)
+    {
+        if (completed)
+        {
+            int coins = PlayerPrefs.GetInt(Constants.COINS, 500) + Constants.REWARDCOINS;
+            PlayerPrefs.SetInt(Constants.COINS, coins);
+            Xp.text = coins.ToString();
+            Congrats.SetActive(true);
+        }
     }
 }

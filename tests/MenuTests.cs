@@ -21,6 +21,45 @@ public class MenuTests : GameTest
             + "OpenURL market://details?id=YOUR_SHOOTING_APP_ID\nOpenURL https://play.google.com/store/apps/developer?id=YOUR_DEVELOPER_ID\n", Output.ToString());
     }
 
+    static void NoVideos()
+    {
+        Advertisements.Instance.GetRewardedAdvertisers().ForEach(a => a.ready = false);
+    }
+
+    [Fact]
+    public void AVideoOnTheMenuEarnsCoinsOrShowsNotAvailable()
+    {
+        string screen = Run("click Menu.ButtonClick_EarnCoins");
+        Assert.Contains("  PanelCongrats\n  TotalCoins: 1000\n", screen);
+        Assert.Equal(1000, PlayerPrefs.GetInt(Constants.COINS, 0));
+        Assert.Contains("  Congrats\n  Xp: 1500\n", Run("click NextScene.Showads"));
+        Assert.DoesNotContain("PanelCongrats", Run("click Menu.ButtonClick_ClosePopups"));
+
+        NoVideos();
+        screen = Run("click Menu.ButtonClick_EarnCoins", "click NextScene.Showads");
+        Assert.Contains("  PanelNotAvailable\n  TotalCoins: 1000\n", screen);
+        Assert.Contains("  NoAd\n", screen);
+        Assert.Equal(1500, PlayerPrefs.GetInt(Constants.COINS, 0));
+    }
+
+    [Fact]
+    public void AVideoInTheShowroomEarnsCoinsOrShowsNotAvailable()
+    {
+        Run("click NextScene.OnClick CarSelection", "wait 2.1");
+        string screen = Run("click Cars.BtnClick_WatchVideo");
+        Assert.Contains("PanelCongrats", screen);
+        Assert.Contains("TotalCoins: 1000", screen);
+        Assert.DoesNotContain("PlayerCarsParent", screen);
+        Assert.Equal(1000, PlayerPrefs.GetInt(Constants.COINS, 0));
+        Assert.Contains("PlayerCarsParent", Run("click Cars.BtnClick_ClosePopups"));
+
+        NoVideos();
+        screen = Run("click Cars.BtnClick_WatchVideo");
+        Assert.Contains("PanelNotAvailable", screen);
+        Assert.DoesNotContain("PlayerCarsParent", screen);
+        Assert.Equal(1000, PlayerPrefs.GetInt(Constants.COINS, 0));
+    }
+
     [Fact]
     public void NextSceneShowsCoinsAndLoadsTheNamedScene()
     {
