@@ -43,7 +43,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's method by name as the engine does: an exception is logged and the frame goes on.</summary>
-        public static void Send(object target, string method, params object[] args)
+        internal static void Send(object target, string method, params object[] args)
         {
             MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
