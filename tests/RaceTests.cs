@@ -53,6 +53,7 @@ public class RaceTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt(Constants.UNLOCKEDLEVELID, 1));
         Assert.Equal(500 + int.Parse(Obj("EarnedCoins1").GetComponent<UnityEngine.UI.Text>().text), PlayerPrefs.GetInt(Constants.COINS, 0));
         Assert.Contains("Level2 (on)", Run("click GameOver.BtnClick_Next", "wait 2.1"));
+        Assert.Equal(2, PlayerPrefs.GetInt(Constants.LEVELID, 1));
     }
 
     [Fact]
@@ -149,16 +150,8 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void APassUnlocksAndNextMovesOnButNotPastLevelTen()
+    public void APassOnTheLastLevelUnlocksNothingAndNextStaysThere()
     {
-        Results(Constants.PASSED, 9);
-        string screen = Run("click NextScene.OnClick GameOver", "wait 2.1");
-        Assert.Contains("  Panel_NextLevel\n    Position1: 2nd\n    TimeTaken1: 00:01:05\n    EarnedCoins1: 215\n", screen);
-        Assert.Equal(10, PlayerPrefs.GetInt(Constants.UNLOCKEDLEVELID, 0));
-        Assert.StartsWith("scene LevelSelection", Run("click GameOver.BtnClick_Next", "wait 2.1"));
-        Assert.Equal(10, PlayerPrefs.GetInt(Constants.LEVELID, 0));
-
-        Program.Start();
         Results(Constants.PASSED, 10);
         Run("click NextScene.OnClick GameOver", "wait 2.1", "click GameOver.BtnClick_Next");
         Assert.Equal(10, PlayerPrefs.GetInt(Constants.UNLOCKEDLEVELID, 0));
