@@ -181,6 +181,7 @@ public class Cars : MonoBehaviour
     {
         TotalCars = PlayerCars.Length;
 
+        PlayerCars[CurrentCar - 1].SetActive(false);
         CurrentCar = PlayerPrefs.GetInt(Constants.PLAYERCARID, 1);
         // Browsing always starts at car 1, whatever PLAYERCARID holds.
         CurrentCar = 1;
@@ -196,10 +197,12 @@ public class Cars : MonoBehaviour
             Prices[i] = Constants.getPrice(i + 1);
         }
 
-        // Only shows the first car. The other cars are not turned off here.
+        // Shows the first car, after hiding the one browsed to before.
         PlayerCars[0].SetActive(true);
         CarPrice.text = Constants.getPrice(1).ToString();
+        CarName.text = this.PlayerCarsName[0];
         PreviousBtn.interactable = false;
+        NextBtn.interactable = true;
         IsCarBought();
 
         SetImageFillRate(CurrentCar);

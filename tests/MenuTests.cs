@@ -105,6 +105,15 @@ public class MenuTests : GameTest
         Assert.Contains("NextBtn (off)", screen);
         Assert.Contains("Car6", screen);
         Assert.Contains("NextBtn (on)", Run("click Cars.BtnClick_Previous"));
+
+        GameObject showroom = Obj("Cars");
+        Run("click Cars.BtnClick_Next");
+        showroom.SetActive(false);
+        showroom.SetActive(true);
+        screen = Program.Screen();
+        Assert.Contains("NextBtn (on)", screen);
+        Assert.Contains("CarName: Viper", screen);
+        Assert.DoesNotContain("Car6", screen);
     }
 
     [Fact]
