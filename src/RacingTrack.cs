@@ -55,6 +55,9 @@ public class RacingTrack : MonoBehaviour
 		SortedCPs = new int[TotalCars];
 
 		
+		// Index 3 is reserved for the player; RacingCars needs at least four entries, and
+		// CarScores[3] is read as the player's progress.
+		RacingCars[3]=GameObject.FindGameObjectWithTag("PlayerCar");
 		for (int i = 0; i < TotalCars; i++) {
 			CarPositions [i] = RacingCars [i];
 			SortedCPs [i] = 0;
@@ -77,9 +80,6 @@ public class RacingTrack : MonoBehaviour
 		// The displayed checkpoint count is one less than CheckPoints.Length.
 		FindObjectOfType<GamePlay> ().SetCheckPoint ("0/" + (CheckPoints.Length - 1).ToString ());
 		
-		// Index 3 is reserved for the player; RacingCars needs at least four entries, and
-		// CarScores[3] is read as the player's progress.
-		RacingCars[3]=GameObject.FindGameObjectWithTag("PlayerCar");
 	}
 
 	internal void SetPlayerCar (GameObject car)
