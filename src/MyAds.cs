@@ -16,11 +16,12 @@ public class MyAds : MonoBehaviour {
     private int chartboostInterstitialID;
     private int chartboostRewardedID;
     /// <summary>
-    /// Screen.width / 4 is integer division, done before the result becomes a float; for example,
-    /// 1080 gives 270, and a height of 1920 / 13 gives 147, not 147.69.
+    /// Set in Awake, as the screen may not be read from a behaviour's constructor. Screen.width / 4
+    /// is integer division, done before the result becomes a float; for example, 1080 gives 270,
+    /// and a height of 1920 / 13 gives 147, not 147.69.
     /// </summary>
-    float buttonWidth = Screen.width / 4;
-    float buttonHeight = Screen.height / 13;
+    float buttonWidth;
+    float buttonHeight;
     int nrOfButtons = 4;
 
     /// <summary>
@@ -30,6 +31,8 @@ public class MyAds : MonoBehaviour {
     /// </summary>
     public void Awake()
     {
+        buttonWidth = Screen.width / 4;
+        buttonHeight = Screen.height / 13;
         DontDestroyOnLoad(this);
 
         if (FindObjectsOfType(GetType()).Length > 1)
