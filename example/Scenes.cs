@@ -83,7 +83,6 @@ public static class Scenes
         cars.TotalCoins = Add<Text>(root, "TotalCoins");
         cars.CarPrice = Add<Text>(root, "CarPrice");
         cars.CarName = Add<Text>(root, "CarName");
-        cars.CarName.text = "Viper";
     }
 
     static void GamePlay()
