@@ -36,6 +36,12 @@ public abstract class GameTest
         return Engine.Objects().Any(g => g.name == name);
     }
 
+    /// <summary>Clears every rewarded advertiser's ready flag in the ad stand-in.</summary>
+    protected static void NoVideos()
+    {
+        Advertisements.Instance.GetRewardedAdvertisers().ForEach(a => a.ready = false);
+    }
+
     /// <summary>Starts a race on the saved level with the saved car, as NextScene.OnClick does.</summary>
     protected static string Race(int level, int car)
     {

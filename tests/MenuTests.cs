@@ -21,11 +21,6 @@ public class MenuTests : GameTest
             + "OpenURL market://details?id=YOUR_SHOOTING_APP_ID\nOpenURL https://play.google.com/store/apps/developer?id=YOUR_DEVELOPER_ID\n", Output.ToString());
     }
 
-    static void NoVideos()
-    {
-        Advertisements.Instance.GetRewardedAdvertisers().ForEach(a => a.ready = false);
-    }
-
     [Fact]
     public void AVideoOnTheMenuEarnsCoinsOrShowsNotAvailable()
     {

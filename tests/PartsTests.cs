@@ -42,7 +42,7 @@ public class PartsTests : GameTest
         Assert.Contains("Admob interstitial shown", Log.ToString());
         Assert.Contains("Chartboost rewarded video shown", Log.ToString());
 
-        Advertisements.Instance.GetRewardedAdvertisers().ForEach(a => a.ready = false);
+        NoVideos();
         rewarded = false;
         MyAds.Instance.ShowRewardedVideoWithCallBack(completed => rewarded = completed);
         MyAds.Instance.UnityAdsRewardedVideo();
