@@ -39,7 +39,7 @@ public class Cars : MonoBehaviour
     /// CurrentCar is 1-based. Arrays use CurrentCar - 1, while prices and saved keys use the
     /// 1-based id.
     /// </summary>
-    private int TotalCars = 6;
+    private int TotalCars = Constants.TOTALCARS;
     private int CurrentCar = 1;
 
     private int totalCoins;

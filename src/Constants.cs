@@ -5,8 +5,7 @@ public class Constants {
 
 
     /// <summary>
-    /// GameOver compares against a literal 10 rather than TOTALLEVELS, so changing this alone does
-    /// not move the level cap.
+    /// TOTALLEVELS is the last level: GameOver unlocks and selects no level beyond it.
     /// </summary>
     public static int TOTALLEVELS = 10, TOTALCARS = 6;
 

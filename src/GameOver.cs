@@ -39,8 +39,8 @@ public class GameOver : MonoBehaviour {
 
     public void BtnClick_Next() {
         int LevelID = PlayerPrefs.GetInt(Constants.LEVELID, 1);
-        // On level 10 the selection stays at 10 instead of moving past the last level.
-        if ((LevelID + 1) <= 10) {
+        // On the last level the selection stays there instead of moving past it.
+        if ((LevelID + 1) <= Constants.TOTALLEVELS) {
             PlayerPrefs.SetInt(Constants.LEVELID, LevelID + 1);
         }
         StartCoroutine(LoadMainAsync());
@@ -85,7 +85,7 @@ public class GameOver : MonoBehaviour {
 
         // Only ever raises the unlocked level. Passing level 3 with 5 unlocked changes nothing;
         // passing level 5 with 5 unlocked unlocks 6.
-        if ((LevelID + 1) > UnLockedLevelID && LevelID < 10) {
+        if ((LevelID + 1) > UnLockedLevelID && LevelID < Constants.TOTALLEVELS) {
             LevelID = LevelID + 1;
             PlayerPrefs.SetInt(Constants.UNLOCKEDLEVELID, LevelID);
             print("GameOver: UNLOCKEDLEVELID: " + LevelID);
