@@ -54,14 +54,14 @@ public class CarEntersCheckPoint : MonoBehaviour
 
         if (IfGoal)
         {
-            RacingTrack goal = FindObjectOfType<RacingTrack>();
-            int checkpoit_count = goal.CheckPoints.Length;
+            RacingTrack track = FindObjectOfType<RacingTrack>();
+            int checkpointCount = track.CheckPoints.Length;
 
             // Finishes only when the visited count modulo the checkpoint count is one less than
             // it. With 4 checkpoints, that is counts 3, 7 or 11.
-            if (goal.CarVisitedCP[CarInd] % checkpoit_count == checkpoit_count - 1)
+            if (track.CarVisitedCP[CarInd] % checkpointCount == checkpointCount - 1)
             {
-                goal.EnterFinishLine(other.gameObject, CarInd);
+                track.EnterFinishLine(other.gameObject, CarInd);
             }
         }
         else

@@ -297,12 +297,12 @@ public class Cars : MonoBehaviour
         }
     }
 
-    IEnumerator LoadScreen(string LoadScreen)
+    IEnumerator LoadScreen(string SceneName)
     {
         PlayerCarsParent.SetActive(false);
         // Realtime wait, so the delay still passes when Time.timeScale is 0.
         yield return new WaitForSecondsRealtime(LoadingTime);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(LoadScreen);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(SceneName);
 
     }
 }

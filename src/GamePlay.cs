@@ -168,22 +168,22 @@ public class GamePlay : MonoBehaviour {
         }
 
 
-        string Text = string.Empty;
+        string time = string.Empty;
 
         int H = Mathf.RoundToInt(Hours);
         int M = Mathf.RoundToInt(Minutes);
         int S = Mathf.FloorToInt(Seconds);
         // Each part is padded to two digits, e.g. 1 hour, 5 minutes, 7 seconds shows "01:05:07".
-        if (H < 10) Text += "0";
-        Text += H.ToString();
-        Text += ":";
-        if (M < 10) Text += "0";
-        Text += M.ToString();
-        Text += ":";
-        if (S < 10) Text += "0";
-        Text += S.ToString();
+        if (H < 10) time += "0";
+        time += H.ToString();
+        time += ":";
+        if (M < 10) time += "0";
+        time += M.ToString();
+        time += ":";
+        if (S < 10) time += "0";
+        time += S.ToString();
 
-        TimeString = Text;
+        TimeString = time;
         TextTime.text = TimeString;
     }
     private IEnumerator LoadHomeAsync() {

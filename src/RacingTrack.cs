@@ -181,14 +181,14 @@ public class RacingTrack : MonoBehaviour
 
 		int Level = PlayerPrefs.GetInt (Constants.LEVELID, 1);
 
-		string star;
+		string earnedCoins;
 		// e.g. 4 cars, rank 1, level 2, 50 s gives 300 + 20 + 20 = 340; ftime of zero throws.
-		star = (((RacingCars.Length - Rank) * 100) + (Level*10) + (1000 / ftime)).ToString ();
+		earnedCoins = (((RacingCars.Length - Rank) * 100) + (Level*10) + (1000 / ftime)).ToString ();
 
 
 		print ("TimeString"+ time);
 
-		FindObjectOfType<GameVariables> ().SetResults (result, time, star);
+		FindObjectOfType<GameVariables> ().SetResults (result, time, earnedCoins);
 	}
 
 	void CalculatePositions (GameObject car)
@@ -230,7 +230,7 @@ public class RacingTrack : MonoBehaviour
 		FindObjectOfType<GamePlay> ().SetPosition (Position + "/" + TotalCars + "");
 	}
 	
-	void CalculatePositions1 ()
+	void CalculatePositionsByLaps ()
 	{
 		//copy car data to sorting array
 		for (int i = 0; i < TotalCars; i++) {
