@@ -81,7 +81,7 @@ public class Cars : MonoBehaviour
             totalCoins = PlayerPrefs.GetInt(Constants.COINS, 500);
             totalCoins = totalCoins - price;
             PlayerPrefs.SetInt(Constants.COINS, totalCoins);
-            TotalCoins.text = string.Empty + totalCoins.ToString();
+            TotalCoins.text = totalCoins.ToString();
             BuyPanel.SetActive(false);
             PlayBtn.interactable = true;
         }
@@ -186,7 +186,7 @@ public class Cars : MonoBehaviour
         // Browsing always starts at car 1, whatever PLAYERCARID holds.
         CurrentCar = 1;
         totalCoins = PlayerPrefs.GetInt(Constants.COINS, 500);
-        TotalCoins.text = totalCoins + string.Empty;
+        TotalCoins.text = totalCoins.ToString();
 
         PlayerCarsParent.SetActive(true);
 

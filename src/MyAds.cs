@@ -67,8 +67,6 @@ public class MyAds : MonoBehaviour {
     /// </summary>
     void Update()
     {
-         int count = 0;
-
         for (int i = 0; i < Advertisements.Instance.GetRewardedAdvertisers().Count; i++)
         {
             print("Rewarded Advertisers" + Advertisements.Instance.GetRewardedAdvertisers()[i].settings.advertiserName);
@@ -91,8 +89,6 @@ public class MyAds : MonoBehaviour {
             }
         }
 
-        count = 0;
-
         for (int i = 0; i < Advertisements.Instance.GetInterstitialAdvertisers().Count; i++)
         {
             print("Inter Advertisers" + Advertisements.Instance.GetInterstitialAdvertisers()[i].settings.advertiserName);
@@ -112,8 +108,6 @@ public class MyAds : MonoBehaviour {
                 print("chartboostInterstitialID ID is: " + chartboostInterstitialID);
             }
         }
-
-        count = 0;
 
         for (int i = 0; i < Advertisements.Instance.GetBannerAdvertisers().Count; i++)
         {

@@ -227,7 +227,7 @@ public class RacingTrack : MonoBehaviour
 				break;
 			}
 		}
-		FindObjectOfType<GamePlay> ().SetPosition (Position + "/" + TotalCars + "");
+		FindObjectOfType<GamePlay> ().SetPosition (Position + "/" + TotalCars);
 	}
 	
 	void CalculatePositionsByLaps ()
@@ -266,7 +266,7 @@ public class RacingTrack : MonoBehaviour
 				break;
 			}
 		}
-		FindObjectOfType<GamePlay> ().SetPosition (Position + "/" + TotalCars + "");
+		FindObjectOfType<GamePlay> ().SetPosition (Position + "/" + TotalCars);
     }
 
     internal IEnumerator SpeedUpCar(GameObject Car)
